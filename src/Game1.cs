@@ -1870,6 +1870,19 @@ namespace Censored
 
         #region State SCORES
 
+        /// <summary>
+        /// Fills the table's score column from Score1, and fits each name between the layout's left
+        /// edge (x = 128) and its right edge at x = 540, at 0.75 or smaller.
+        /// </summary>
+        void Highscores_Init()
+        {
+            for (int h = 0; h < Highscore.Score.Length; h++)
+            {
+                Highscore.Display[h] = Highscore.Score[h].Score1.ToString();
+                Highscore.Scale[h] = Math.Min(0.75f, 412 / Font.MeasureString(Highscore.Score[h].Name).X);
+            }
+        }
+
         void Highscores_Nav()
         {
             Control = GamePad.GetState((PlayerIndex)Primary_Pad);
@@ -2083,7 +2096,7 @@ namespace Censored
                 {
                     try
                     {
-                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Alert, null, null);
+                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Error.Alert, null, null);
                         Error.Requested = false;
                     } catch { }
                 }

@@ -1,14 +1,14 @@
 namespace Censored
 {
     /// <summary>
-    /// SDG is a separate screen state from Splash.
+    /// MIROVIA, the games catalogue, is a separate screen state from Splash.
     /// </summary>
     enum state
     {
         Load,
         Title,
         Play,
-        SDG,
+        MIROVIA,
         Splash,
         Highscores,
         Awards,
