@@ -110,6 +110,8 @@ namespace Censored
                 Assert.Equal(0.9f, buttons[0].Scale);
                 s.Tap(Buttons.DPadDown);
                 s.Tap(Buttons.A);
+                s.Until(() => Guide.IsVisible);
+                Assert.Equal("MESSAGE FOR PLAYER 1", s.Get<error>("Error").Title);
                 s.Answer();
                 Assert.Equal(state.Choose, s.Get<state>("State"));
                 s.Tap(Buttons.DPadUp);

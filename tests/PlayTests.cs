@@ -131,6 +131,7 @@ namespace Censored
                 s.Answer(1);
                 s.Frames();
                 Assert.Equal(MediaState.Stopped, Stubs.MediaPlayer.State);
+                Assert.Equal(MediaState.Stopped, s.Get<Stubs.VideoPlayer>("player").State);
                 s.Reach(state.Title);
                 Assert.Equal("title", s.Get<Cue>("Music").Name);
             });
@@ -161,7 +162,7 @@ namespace Censored
         }
 
         [Fact]
-        public void Every_stage_is_won_exactly_after_its_last_clip()
+        public void Every_stage_plays_its_music_and_is_won_exactly_after_its_last_clip()
         {
             Session.Play(s =>
             {
@@ -170,8 +171,10 @@ namespace Censored
                 for (int stage = 0; stage < 5; stage++)
                 {
                     s.Set("Stage", stage);
-                    s.Set("Part", 0);
-                    s.Set("Win", false);
+                    s.Call("Init_Level");
+                    s.Frames(2);
+                    Assert.Equal("stage" + (stage + 1), s.Get<Cue>("Music").Name);
+                    Assert.True(s.Get<Cue>("Music").IsPlaying);
                     for (int part = 1; part < clips[stage]; part++)
                     {
                         s.Call("Text_Advance");
@@ -204,14 +207,17 @@ namespace Censored
                 Assert.True(face.Is_Blinking);
                 s.Frames(6);
                 Assert.False(face.Is_Blinking);
-                for (int h = 0; h < 200; h++)
-                {
-                    int pick = MyMath.GetRandomInteger(0, 1);
-                    Assert.InRange(pick, 0, 1);
-                }
-                Assert.Equal(-1f, MyMath.GetVector(MathHelper.Pi).X, 3);
-                Assert.Equal(1f, MyMath.GetVector(MathHelper.PiOver2).Y, 3);
             });
+        }
+
+        [Fact]
+        public void Random_integers_include_both_bounds_and_angles_point_as_on_screen()
+        {
+            HashSet<int> seen = new HashSet<int>();
+            for (int h = 0; h < 200; h++) seen.Add(MyMath.GetRandomInteger(0, 1));
+            Assert.Equal(new HashSet<int> { 0, 1 }, seen);
+            Assert.Equal(-1f, MyMath.GetVector(MathHelper.Pi).X, 3);
+            Assert.Equal(1f, MyMath.GetVector(MathHelper.PiOver2).Y, 3);
         }
     }
 }

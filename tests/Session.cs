@@ -53,6 +53,7 @@ namespace Censored
                 {
                     Task<string> output = child.StandardOutput.ReadToEndAsync();
                     Task<string> errors = child.StandardError.ReadToEndAsync();
+                    if (!child.WaitForExit(300000)) child.Kill();
                     child.WaitForExit();
                     Assert.True(child.ExitCode == 0, output.Result + errors.Result);
                 }
