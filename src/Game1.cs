@@ -2096,7 +2096,7 @@ namespace Censored
                 {
                     try
                     {
-                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Error.Alert, null, null);
+                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Alert, null, null);
                         Error.Requested = false;
                     } catch { }
                 }
