@@ -33,7 +33,7 @@ namespace Stubs
         }
     }
 
-    public sealed class VideoPlayer : IDisposable
+    public sealed class VideoPlayer
     {
         readonly Stopwatch Clock = new Stopwatch();
         Video Playing;
@@ -72,7 +72,5 @@ namespace Stubs
             if (Frame == null) Frame = new Texture2D(Playing.Graphics_Device, Playing.Width, Playing.Height);
             return Frame;
         }
-
-        public void Dispose() => Frame?.Dispose();
     }
 }
