@@ -1430,12 +1430,12 @@ namespace Censored
                     spriteBatch.Draw(videoTexture, new Vector2(640, 360), null, Color.White, 0.0f, new Vector2(videoTexture.Width / 2, videoTexture.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
 
 
-                spriteBatch.Draw(image_mirovia_bar, new Vector2(640 - image_mirovia_bar.Width / 2, 360 + videoTexture.Height / 2 - image_mirovia_bar.Height / 2), Color.White);
-                if (Pause_Counter < 15) spriteBatch.DrawString(Font, "PAUSE", new Vector2(640 - Font.MeasureString("PAUSE").X / 2, 360 + videoTexture.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.Yellow, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-                spriteBatch.Draw(image_control_b, new Vector2(1152 - image_control_b.Width, 360 + videoTexture.Height / 2 - image_control_b.Height / 2), Color.White);
-                spriteBatch.DrawString(Font, "RETURN TO GAME", new Vector2(1152 - image_control_b.Width - 5 - Font.MeasureString("RETURN TO GAME").X, 360 + videoTexture.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-                spriteBatch.Draw(image_control_back, new Vector2(128, 360 + videoTexture.Height / 2 - image_control_back.Height / 2), Color.White);
-                spriteBatch.DrawString(Font, "QUIT GAME", new Vector2(128 + image_control_back.Width + 5, 360 + videoTexture.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_mirovia_bar, new Vector2(640 - image_mirovia_bar.Width / 2, 360 + video.Height / 2 - image_mirovia_bar.Height / 2), Color.White);
+                if (Pause_Counter < 15) spriteBatch.DrawString(Font, "PAUSE", new Vector2(640 - Font.MeasureString("PAUSE").X / 2, 360 + video.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.Yellow, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_control_b, new Vector2(1152 - image_control_b.Width, 360 + video.Height / 2 - image_control_b.Height / 2), Color.White);
+                spriteBatch.DrawString(Font, "RETURN TO GAME", new Vector2(1152 - image_control_b.Width - 5 - Font.MeasureString("RETURN TO GAME").X, 360 + video.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_control_back, new Vector2(128, 360 + video.Height / 2 - image_control_back.Height / 2), Color.White);
+                spriteBatch.DrawString(Font, "QUIT GAME", new Vector2(128 + image_control_back.Width + 5, 360 + video.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
 
                 spriteBatch.Draw(image_video_title, new Vector2(640, 72), null, Color.White, 0.0f, new Vector2(image_video_title.Width / 2, 0), 1.0f, SpriteEffects.None, 0.0f);
                 spriteBatch.Draw(image_control_a, new Vector2(128 + image_control_a.Width / 2, 72 + image_control_a.Height / 2), null, Color.White, 0.0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
@@ -2096,7 +2096,7 @@ namespace Censored
                 {
                     try
                     {
-                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Alert, null, null);
+                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Error.Alert, null, null);
                         Error.Requested = false;
                     } catch { }
                 }
@@ -2147,12 +2147,12 @@ namespace Censored
             {
                 IAsyncResult result0 = Storage_Device.BeginOpenContainer(File_Name, null, null);
                 result0.AsyncWaitHandle.WaitOne();
-                StorageContainer container0 = Storage_Device.EndOpenContainer(result0);
+                using StorageContainer container0 = Storage_Device.EndOpenContainer(result0);
                 result0.AsyncWaitHandle.Close();
 
                 string filename = File_Name + ".sav";
                 if (container0.FileExists(filename)) container0.DeleteFile(filename);
-                Stream stream = container0.CreateFile(filename);
+                using Stream stream = container0.CreateFile(filename);
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
                 Save_Set();
                 serializer.Serialize(stream, savegamedata);
@@ -2204,7 +2204,7 @@ namespace Censored
                         }
                         else
                         {
-                            Stream stream1 = Storage_Container.OpenFile(filename, FileMode.Open);
+                            using Stream stream1 = Storage_Container.OpenFile(filename, FileMode.Open);
                             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
                             // The file holds a serialised SaveGameData. Its Scores array must have
                             // at least as many entries as the live table, because Load_Set indexes
@@ -2220,6 +2220,7 @@ namespace Censored
             }
             catch
             {
+                if (Storage_Container != null) Storage_Container.Dispose();
                 Error_Call((PlayerIndex)Primary_Pad, "Load Cancelled", "A Storage Device is required to play this game.  If the Storage Device was not removed, your SAVE file may have become corrupted.  Return to the Dashboard and delete " + File_Name + " from your Storage Device", new List<string>() { "Ok" }, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Warning);
                 Press_Start = true;
                 FadeTo(state.Title);

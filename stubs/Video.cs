@@ -1,7 +1,7 @@
 // Stand-in for XNA's Video and VideoPlayer, which MonoGame DesktopGL does not implement. The video
 // renderer is not rebuilt: a Video is its size, length and frame rate, read by VideoReader from
-// its own .xnb; the player keeps the clock (Playing until Duration has passed, then Stopped) and
-// hands out a blank frame of the video's size.
+// its own .xnb; the player keeps the clock (Playing until Duration has passed, then Stopped) and,
+// once the first frame's time has passed, hands out a blank frame of the video's size.
 using System;
 using System.Diagnostics;
 
@@ -69,6 +69,7 @@ namespace Stubs
 
         public Texture2D GetTexture()
         {
+            if (Clock.Elapsed.TotalSeconds < 1 / Playing.FramesPerSecond) return null;
             if (Frame == null) Frame = new Texture2D(Playing.Graphics_Device, Playing.Width, Playing.Height);
             return Frame;
         }

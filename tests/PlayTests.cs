@@ -95,6 +95,7 @@ namespace Censored
             {
                 Stage(s, 0);
                 s.Until(() => s.Get<int>("Part") == 1);
+                // The pause screen's first frame is drawn before the video has a frame.
                 s.Tap(Buttons.Start);
                 Assert.True(s.Get<bool>("Pause"));
                 Assert.True(s.Get<Cue>("Music").IsPaused);
