@@ -511,7 +511,7 @@ namespace Censored
             {
                 // The overlay alpha is Fade / Fade_Speed. For example, Fade 5 of 15 gives a black
                 // box at one third opacity.
-                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0) * MathHelper.Lerp(0, 1, (float)Fade / (float)Fade_Speed));
+                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), Color.Black * MathHelper.Lerp(0, 1, (float)Fade / Fade_Speed));
                 // Shows LOADING during the last frames before the switch to the games catalogue.
                 // The switch runs MIROVIA_Init, which loads all 61 cover textures in one frame.
                 if (Fade >= 14 && TargetState == state.MIROVIA)
@@ -625,7 +625,7 @@ namespace Censored
             // Centres the five stage buttons vertically on y = 360 with a spacing of 0.9 * H,
             // where H is the menu image height. The first centre is 360 - 1.8H. For H = 100 the
             // centres are 180, 270, 360, 450 and 540.
-            float Menu_Y = 360 - image_menu[0].Height * 0.9f * 5 / 2 + image_menu[0].Height / 2 * 0.9f; ;
+            float Menu_Y = 360 - image_menu[0].Height * 0.9f * 5 / 2 + image_menu[0].Height / 2 * 0.9f;
             for (int h = 0; h < 5; h++)
             {
                 Menu_Choose[h] = new menu_choose(Menu_Y);
@@ -1184,7 +1184,7 @@ namespace Censored
             int Y;
             int Height = 154;
 
-            spriteBatch.Draw(image_mirovia_back, Vector2.Zero, new Color(255, 255, 255, 255));
+            spriteBatch.Draw(image_mirovia_back, Vector2.Zero, Color.White);
             spriteBatch.Draw(image_mirovia_coin, new Vector2(640, 360 + 107), null, Color.White, MathHelper.ToRadians(Coin), new Vector2(image_mirovia_coin.Width / 2, image_mirovia_coin.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
             spriteBatch.Draw(image_mirovia_logo, new Vector2(640, 360 + 107), null, Color.White, 0.0f, new Vector2(image_mirovia_logo.Width / 2, image_mirovia_logo.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
 
@@ -1204,11 +1204,11 @@ namespace Censored
                 if (MIROVIA.Move_Duration > 0)
                 {
                     if (h == MIROVIA.Image)
-                        spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), 0.3f, (float)MIROVIA.Move_Duration / (float)MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), 0.3f, (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
                     else if (MIROVIA.Move_Amount < 0 && h == MIROVIA.Image + 1)
-                        spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / (float)MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
                     else if (MIROVIA.Move_Amount > 0 && h == MIROVIA.Image - 1)
-                        spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / (float)MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
                     else spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), SpriteEffects.None, 0.0f);
                 }
                 else spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), SpriteEffects.None, 0.0f);
@@ -1225,7 +1225,7 @@ namespace Censored
                 // in MIROVIA_Nav.
                 if (h < 0) h = image_covers.Length - 1;
                 if (h > image_covers.Length - 1) h = 0;
-                spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / (float)MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_covers[h], new Vector2(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, Y), null, Color.White, 0.0f, new Vector2(image_covers[h].Width / 2, image_covers[h].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + h * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0.0f);
             }
 
 
@@ -1278,7 +1278,7 @@ namespace Censored
             {
                 // Lines whose y position falls outside the range tested here are skipped.
                 if (72 + 28 * h + Award_Y > 0 && 72 + 28 * h + Award_Y < 1280)
-                    spriteBatch.DrawString(Font, Comments[h], new Vector2(128 + image_control_left_stick.Width / 2 + 15, 72 + 28 * h + Award_Y), Color.White, 0.0f, new Vector2(0, 0), 0.65f, SpriteEffects.None, 0.0f);
+                    spriteBatch.DrawString(Font, Comments[h], new Vector2(128 + image_control_left_stick.Width / 2 + 15, 72 + 28 * h + Award_Y), Color.White, 0.0f, Vector2.Zero, 0.65f, SpriteEffects.None, 0.0f);
             }
             // The up arrow appears once the list has scrolled off the top, and the down arrow
             // while lines remain below the band.
@@ -1758,8 +1758,8 @@ namespace Censored
                         if (Stage == 1) Speed = MyMath.GetRandomInteger(0, 20);
                         else if (Stage == 2) Speed = MyMath.GetRandomInteger(0, 5);
                         else Speed = MyMath.GetRandomInteger(0, 5);
-                        Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians((float)Angle)) * (float)Speed;
-                        Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians((float)Angle)) * (float)Speed;
+                        Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
+                        Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
                         Face.Eye_Wait = MyMath.GetRandomInteger(60, 300);
                     }
                     else
@@ -1779,8 +1779,8 @@ namespace Censored
                                 else Speed = MyMath.GetRandomInteger(1, 10);
                             }
 
-                            Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians((float)Angle)) * (float)Speed;
-                            Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians((float)Angle)) * (float)Speed;
+                            Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
+                            Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
                             if (Stage == 0) Face.Eye_Wait = 20; //Reporter
                             if (Stage == 4) //President
                             {
