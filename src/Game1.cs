@@ -901,26 +901,26 @@ namespace Censored
         void Menu_Draw()
         {
             int x = 689;
-            int y = 40;
-            int s = 475;
-            int menu_ = 0;
+            int Spacing = 40;
+            int Top = 475;
+            int Items_Shown = 0;
             // The last menu entry ("Unlock Full Game") is drawn only in trial mode.
-            if (Guide.IsTrialMode) menu_ = Menu_Items.Length;
-            else menu_ = Menu_Items.Length - 1;
+            if (Guide.IsTrialMode) Items_Shown = Menu_Items.Length;
+            else Items_Shown = Menu_Items.Length - 1;
 
 
-            for (int h = 0; h < menu_; h++)
+            for (int h = 0; h < Items_Shown; h++)
             {
                 if (Menu_Items[h] == "Music")
                 {
                     // Items sit 40 px apart, starting at y = 475. Menu_Selection must be an index
                     // into this drawn range for the pointer to appear.
-                    if (Music_Is_On) spriteBatch.DrawString(Font, Menu_Items[h] + " (on)", new Vector2(x, h * y + s), Color.Black, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
-                    else spriteBatch.DrawString(Font, Menu_Items[h] + " (off)", new Vector2(x, h * y + s), Color.Black, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
+                    if (Music_Is_On) spriteBatch.DrawString(Font, Menu_Items[h] + " (on)", new Vector2(x, h * Spacing + Top), Color.Black, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
+                    else spriteBatch.DrawString(Font, Menu_Items[h] + " (off)", new Vector2(x, h * Spacing + Top), Color.Black, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
                 }
-                else spriteBatch.DrawString(Font, Menu_Items[h], new Vector2(x, h * y + s), Color.Black, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
+                else spriteBatch.DrawString(Font, Menu_Items[h], new Vector2(x, h * Spacing + Top), Color.Black, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
 
-                if (h == Menu_Selection) spriteBatch.Draw(image_menu_pointer, new Vector2(x - image_menu_pointer.Width - 5 + (float)Math.Sin(Pulse), h * y + s - image_menu_pointer.Height / 2), Color.White);
+                if (h == Menu_Selection) spriteBatch.Draw(image_menu_pointer, new Vector2(x - image_menu_pointer.Width - 5 + (float)Math.Sin(Pulse), h * Spacing + Top - image_menu_pointer.Height / 2), Color.White);
             }
         }
         #endregion
@@ -1182,7 +1182,7 @@ namespace Censored
         void MIROVIA_Draw()
         {
             int Y;
-            int Height = 154;
+            int Strip_Y = 154;
 
             spriteBatch.Draw(image_mirovia_back, Vector2.Zero, Color.White);
             spriteBatch.Draw(image_mirovia_coin, new Vector2(640, 360 + 107), null, Color.White, MathHelper.ToRadians(Coin), new Vector2(image_mirovia_coin.Width / 2, image_mirovia_coin.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
@@ -1231,12 +1231,12 @@ namespace Censored
 
             for (int h = 0; h < image_covers.Length; h++)
             {
-                spriteBatch.Draw(image_covers[h], new Vector2(64 + h * MIROVIA.Width, Height), null, Color.White, 0.0f, new Vector2(0, image_covers[h].Height / 2), MIROVIA.Scale, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_covers[h], new Vector2(64 + h * MIROVIA.Width, Strip_Y), null, Color.White, 0.0f, new Vector2(0, image_covers[h].Height / 2), MIROVIA.Scale, SpriteEffects.None, 0.0f);
             }
 
             // The arrow points at the current cover's thumbnail, one slot of MIROVIA.Width per
             // index.
-            spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + image_covers[0].Width / 2 * MIROVIA.Scale + MIROVIA.Image * MIROVIA.Width, Height + image_covers[0].Height / 2 * MIROVIA.Scale), null, Color.LightGreen, 0.0f, new Vector2(image_mirovia_arrow.Width / 2, 0), 1.0f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + image_covers[0].Width / 2 * MIROVIA.Scale + MIROVIA.Image * MIROVIA.Width, Strip_Y + image_covers[0].Height / 2 * MIROVIA.Scale), null, Color.LightGreen, 0.0f, new Vector2(image_mirovia_arrow.Width / 2, 0), 1.0f, SpriteEffects.None, 0.0f);
             spriteBatch.Draw(image_mirovia_controls, new Vector2(640, 648 - image_mirovia_controls.Height), null, Color.White, 0.0f, new Vector2(image_mirovia_controls.Width / 2, 0), 1.0f, SpriteEffects.None, 0.0f);
             spriteBatch.Draw(image_control_back, new Vector2(1152 - image_control_back.Width, 648 - image_control_back.Height / 2), null, Color.White, 0.0f, new Vector2(0, image_control_back.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
             spriteBatch.DrawString(Font, "BACK", new Vector2(1152 - image_control_back.Width - 5 - Font.MeasureString("BACK").X * 0.75f, 648 - image_control_back.Height / 2 + 2), Color.White, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 0.75f, SpriteEffects.None, 0.0f);
@@ -1728,7 +1728,7 @@ namespace Censored
         {
 
             // Five mouth heights, chosen by the loudness of the voice.
-            float[] Limit = { 0.1f, 0.1f, 0.25f, 0.5f, 1f };
+            float[] Mouth_Scales = { 0.1f, 0.1f, 0.25f, 0.5f, 1f };
             // The loudness is the sum of the spectrum bins, clamped to 0..100.
             float Amplitude = Vis.Frequencies.Sum();
 
@@ -1736,7 +1736,7 @@ namespace Censored
             Amplitude = MathHelper.Clamp(Amplitude, 0, 100f);
             // Mapping 0..100 onto 0..4 and truncating picks the index. For example, a sum of 60
             // gives 2.4, then index 2 and scale 0.25. Only a sum of 100 reaches index 4 (scale 1).
-            Face.Mouth_Scale = Limit[(int)MathHelper.Lerp(0, 4, Amplitude / 100)];
+            Face.Mouth_Scale = Mouth_Scales[(int)MathHelper.Lerp(0, 4, Amplitude / 100)];
 
 
             if (!Win) //Don't move eyes if you won
@@ -1745,7 +1745,7 @@ namespace Censored
                 if (Face.Eye_Wait <= 0)
                 {
                     int Angle;
-                    int Speed;
+                    int Distance;
                     // Stages 1 to 3 jump to a random direction and distance every 60 to 300
                     // frames. Stages 0 and 4 alternate between looking away and returning to
                     // centre.
@@ -1755,11 +1755,11 @@ namespace Censored
                         // angle list must not be empty.
                         Angle = Face.Eye_Angles[MyMath.GetRandomInteger(0, Face.Eye_Angles.Count - 1)];
 
-                        if (Stage == 1) Speed = MyMath.GetRandomInteger(0, 20);
-                        else if (Stage == 2) Speed = MyMath.GetRandomInteger(0, 5);
-                        else Speed = MyMath.GetRandomInteger(0, 5);
-                        Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
-                        Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
+                        if (Stage == 1) Distance = MyMath.GetRandomInteger(0, 20);
+                        else if (Stage == 2) Distance = MyMath.GetRandomInteger(0, 5);
+                        else Distance = MyMath.GetRandomInteger(0, 5);
+                        Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Distance;
+                        Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Distance;
                         Face.Eye_Wait = MyMath.GetRandomInteger(60, 300);
                     }
                     else
@@ -1772,15 +1772,15 @@ namespace Censored
                             // The reporter always looks 5 px away and holds it for 20 frames. The
                             // president looking left (180) goes 8 px for 30 frames, and other
                             // directions go 1 to 10 px.
-                            if (Stage == 0) Speed = 5;
+                            if (Stage == 0) Distance = 5;
                             else
                             {
-                                if (Angle == 180) Speed = 8;
-                                else Speed = MyMath.GetRandomInteger(1, 10);
+                                if (Angle == 180) Distance = 8;
+                                else Distance = MyMath.GetRandomInteger(1, 10);
                             }
 
-                            Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
-                            Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Speed;
+                            Face.Target_Left = Face.Original_Left + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Distance;
+                            Face.Target_Right = Face.Original_Right + MyMath.GetVector(MathHelper.ToRadians(Angle)) * Distance;
                             if (Stage == 0) Face.Eye_Wait = 20; //Reporter
                             if (Stage == 4) //President
                             {
