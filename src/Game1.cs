@@ -2145,19 +2145,19 @@ namespace Censored
             // serialising. Any failure is ignored and leaves the previous file or no file.
             try
             {
-                IAsyncResult result0 = Storage_Device.BeginOpenContainer(File_Name, null, null);
-                result0.AsyncWaitHandle.WaitOne();
-                using StorageContainer container0 = Storage_Device.EndOpenContainer(result0);
-                result0.AsyncWaitHandle.Close();
+                IAsyncResult result = Storage_Device.BeginOpenContainer(File_Name, null, null);
+                result.AsyncWaitHandle.WaitOne();
+                using StorageContainer container = Storage_Device.EndOpenContainer(result);
+                result.AsyncWaitHandle.Close();
 
                 string filename = File_Name + ".sav";
-                if (container0.FileExists(filename)) container0.DeleteFile(filename);
-                using Stream stream = container0.CreateFile(filename);
+                if (container.FileExists(filename)) container.DeleteFile(filename);
+                using Stream stream = container.CreateFile(filename);
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
                 Save_Set();
                 serializer.Serialize(stream, savegamedata);
                 stream.Close();
-                container0.Dispose();
+                container.Dispose();
             }
             catch
             { }
@@ -2195,23 +2195,23 @@ namespace Censored
                         // names and zero scores, and the real write is scheduled 30 frames later.
                         if (!Storage_Container.FileExists(filename))
                         {
-                            Stream stream0 = Storage_Container.CreateFile(filename);
+                            Stream stream = Storage_Container.CreateFile(filename);
                             Create_Set();
                             SaveGameRequested = 30;
-                            stream0.Close();
+                            stream.Close();
                             Storage_Container.Dispose();
                             DataLoaded = true;
                         }
                         else
                         {
-                            using Stream stream1 = Storage_Container.OpenFile(filename, FileMode.Open);
+                            using Stream stream = Storage_Container.OpenFile(filename, FileMode.Open);
                             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
                             // The file holds a serialised SaveGameData. Its Scores array must have
                             // at least as many entries as the live table, because Load_Set indexes
                             // both with the same counter.
-                            savegamedata = (SaveGameData)serializer.Deserialize(stream1);
+                            savegamedata = (SaveGameData)serializer.Deserialize(stream);
                             Load_Set();
-                            stream1.Close();
+                            stream.Close();
                             Storage_Container.Dispose();
                             DataLoaded = true;
                         }
